@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace ChuShogi3D {
+    /// <summary>
+    /// ID ключи, которые используются для определенной Google Play достижений
+    /// </summary>
+    public static class GPGSIds {
+        public const string achievement_sentewinner = "ACHIEVEMENT_SENTEWINNER_ID";
+        public const string achievement_beginner    = "ACHIEVEMENT_BEGINNER_ID";
+        public const string achievement_lion_hunter = "ACHIEVEMENT_LION_HUNTER_ID";
+        public const string achievement_gotewinner  = "ACHIEVEMENT_GOTEWINNER_ID";
+    }
+}
