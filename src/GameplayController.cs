@@ -211,6 +211,7 @@ public class GameplayController : MonoBehaviour
                 case GameType.Hotseat:
                     PassInput = false;
                     YouObj = Instantiate(PlayerPrefab, SenteStartPoint.transform);
+                    You = YouObj.GetComponent<PlayerBehavior>();
                     break;
             }
         }

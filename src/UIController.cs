@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
@@ -304,13 +303,13 @@ public class UIController : MonoBehaviour {
         PromotionPanel.SetActive ( true );
     }
 
-    internal void OnPromote() {
+    public void OnPromote() {
         GameplayController.Instance.PromoteSelected ();
         PromotionPanel.SetActive ( false );
         PromotionDialogShowed = false;
     }
 
-    internal void OnUnpromote() {
+    public void OnUnpromote() {
         GameplayController.Instance.CancelPromotion ();
         PromotionPanel.SetActive ( false );
         PromotionDialogShowed = false;

@@ -69,6 +69,8 @@ namespace Assets.Internal
         public static LocString UIHide = new LocString("Hide", "Скрыть");
         public static LocString UISente = new LocString("Sente", "Сентэ");
         public static LocString UIGote = new LocString("Gote", "Готэ");
+        public static LocString UIDefeated = new LocString("Defeated", "Поражение");
+        public static LocString UIVictory = new LocString("Victory", "Победа");
 
         //Названия фигур
         public static LocString KnightName = new LocString("Knight", "Конь");

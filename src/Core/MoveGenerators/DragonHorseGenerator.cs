@@ -48,13 +48,12 @@ namespace Core.MoveGenerators
 		}
 
 		/// <summary>
-		/// Lion follow-up offers staying, Top or Bottom without ownership checks; start.Top or
-		/// Bottom may be null at the edge and is added as null.
+		/// Lion follow-up offers staying, Top or Bottom; an edge or an own piece there is no move.
 		/// </summary>
 		public override void GetPostLionMoves(Cell start, bool side, List<Cell> standart, List<Cell> directProtect, List<Cell> protect, bool direction = false) {
 				AddSelfCell(start, standart);
-				AddSelfCell(start.Top, standart);
-				AddSelfCell(start.Bottom, standart);
+				AddCell(start.Top, side, standart, directProtect, protect);
+				AddCell(start.Bottom, side, standart, directProtect, protect);
 		}
 	}
 }
