@@ -271,7 +271,10 @@ public class JobTests : SceneTest
     public void LanguageRewritesTheLabels()
     {
         Start();
+        var labels = TranslateController.Instance.Entries.Select(e => e.Value.GetComponent<Text>()).ToList();
+        var english = labels.Select(l => l.text).ToList();
         Do("call OnChangeLanguageRuClick");
+        Assert.All(labels, l => Assert.DoesNotContain(l.text, english));
         Assert.Equal("Меню", Text("LabelUIMenu"));
         Assert.Equal("Язык", Text("LabelUILanguage"));
         Assert.Equal("Поражение", Text("LabelUIDefeated"));
