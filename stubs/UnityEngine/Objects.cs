@@ -53,6 +53,8 @@ namespace UnityEngine
                 }
                 clone.Attach(copy);
             }
+            foreach (var component in clone.Components.ToArray())
+                Engine.Send(component, "Awake");
             return clone;
         }
 
