@@ -1347,6 +1347,12 @@ public class GameplayController : MonoBehaviour
         UpdateLionsCells(false);
         UpdateLionsCells(true);
 
+        // The pruning removes cells from the pieces only, so the moves built from those cells
+        // are dropped here as well.
+        possibleMoves.RemoveAll(m => !m.From.Piece.Behavior.CurrentMoveCells.Contains(m.Dest)
+            && !m.From.Piece.Behavior.CurrentJumpCells.Contains(m.Dest)
+            && !m.From.Piece.Behavior.CurrentLionCells.Contains(m.Dest));
+
         // Okazaki and LionCaptureOneCell are reset after every rebuild, so they affect a single
         // recalculation only and must be set again before the next call if still wanted.
         Okazaki = false;
