@@ -1135,15 +1135,11 @@ public class GameplayController : MonoBehaviour
             // A promoted Kirin is treated as a lion here and in the target checks below.
             if (piece.Type == PieceType.Lion || (piece.Type == PieceType.Kirin && piece.Promoted))
             {
-                List<Cell> shouldBeRemovedFromLineProtected = new List<Cell>();
-                List<Cell> cellsToCheck = null;
+                List<Cell> lionCellsToRemoveJump = new List<Cell>();
 
                 // Only jump cells are checked for the lion itself; a plain move cell holding an
                 // enemy lion is left as it is.
-                cellsToCheck = piece.CurrentJumpCells;
-
-
-                foreach (var cell in cellsToCheck)
+                foreach (var cell in piece.CurrentJumpCells)
                 {
                     if (cell.Piece != null && cell.Piece.Side != side)
                     {
@@ -1153,7 +1149,7 @@ public class GameplayController : MonoBehaviour
                             // cannot be taken by a jump; an unguarded one stays capturable.
                             if (cell.LineAttackers.Count > 0 || cell.Attackers.Count > 0)
                             {
-                                shouldBeRemovedFromLineProtected.Add(cell);
+                                lionCellsToRemoveJump.Add(cell);
                             }
                         }
                     }
@@ -1162,7 +1158,7 @@ public class GameplayController : MonoBehaviour
 
                 // Removal is collected first and done afterwards because removing from
                 // CurrentJumpCells while enumerating it would throw.
-                foreach (var cellToRemove in shouldBeRemovedFromLineProtected)
+                foreach (var cellToRemove in lionCellsToRemoveJump)
                 {
                     piece.RemoveJumpCell(cellToRemove);
                 }
@@ -1172,13 +1168,8 @@ public class GameplayController : MonoBehaviour
                 //because lions cannot be captured by other lions
                 List<Cell> lionCellsToRemoveMove = new List<Cell>();
                 List<Cell> lionCellsToRemoveJump = new List<Cell>();
-                List<Cell> cellsToCheckMove = null;
-                List<Cell> cellsToCheckJump = null;
 
-                cellsToCheckMove = piece.CurrentMoveCells;
-                cellsToCheckJump = piece.CurrentJumpCells;
-
-                foreach (var cell in cellsToCheckMove)
+                foreach (var cell in piece.CurrentMoveCells)
                 {
                     if (cell.Piece != null && cell.Piece.Side != side)
                     {
@@ -1189,7 +1180,7 @@ public class GameplayController : MonoBehaviour
                     }
                 }
 
-                foreach (var cell in cellsToCheckJump)
+                foreach (var cell in piece.CurrentJumpCells)
                 {
                     if (cell.Piece != null && cell.Piece.Side != side)
                     {
