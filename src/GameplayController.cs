@@ -283,15 +283,11 @@ public class GameplayController : MonoBehaviour
         {
             Style = PieceStyle.Kanjii;
         }
-        Cell cell;
-        Cell[,] cells = Board.Cells;
-        int length = cells.GetLength(0);
-        int width = cells.GetLength(1);
-        for (int i = 0; i < length; i++)
+        for (var i = 0; i < Board.Width; i++)
         {
-            for (int j = 0; j < width; j++)
+            for (var j = 0; j < Board.Height; j++)
             {
-                cell = cells[i, j];
+                var cell = Board[i, j];
                 if (cell.Piece != null)
                 {
                     // Types not listed keep their current texture.
@@ -1310,16 +1306,11 @@ public class GameplayController : MonoBehaviour
     /// </summary>
     private List<Move> UpdateCells()
     {
-        Cell cell;
-        Cell[,] cells = Board.Cells;
-
-        int length = cells.GetLength(0);
-        int width = cells.GetLength(1);
-        for (int i = 0; i < length; i++)
+        for (var i = 0; i < Board.Width; i++)
         {
-            for (int j = 0; j < width; j++)
+            for (var j = 0; j < Board.Height; j++)
             {
-                cell = cells[i, j];
+                var cell = Board[i, j];
                 cell.Attackers.Clear();
                 cell.LineAttackers.Clear();
                 cell.Protectors.Clear();
