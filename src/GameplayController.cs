@@ -989,11 +989,11 @@ public class GameplayController : MonoBehaviour
     /// </summary>
     private string GetSFEN()
     {
-        var senb = new StringBuilder();
+        var sfenBuilder = new StringBuilder();
 
         for (var j = 0; j < Board.Height; j++)
         {
-            var cursb = new StringBuilder();
+            var rowBuilder = new StringBuilder();
             var empty = 0;
             for (var i = 0; i < Board.Width; i++)
             {
@@ -1007,7 +1007,7 @@ public class GameplayController : MonoBehaviour
                     // written here because no piece follows to flush it.
                     if (i == Board.Width - 1)
                     {
-                        cursb.Append(empty);
+                        rowBuilder.Append(empty);
                     }
 
                     continue;
@@ -1015,36 +1015,36 @@ public class GameplayController : MonoBehaviour
 
                 if (empty > 0)
                 {
-                    cursb.Append(empty);
+                    rowBuilder.Append(empty);
                 }
 
                 if (pb.Promoted)
                 {
-                    cursb.Append('+');
+                    rowBuilder.Append('+');
                 }
 
                 if (!pb.Side)
                 {
-                    cursb.Append((GetPieceCharacters(pb.Type)).ToUpper() + "_");
+                    rowBuilder.Append(GetPieceCharacters(pb.Type).ToUpper() + "_");
                 }
                 else
                 {
-                    cursb.Append((GetPieceCharacters(pb.Type)).ToLower() + "_");
+                    rowBuilder.Append(GetPieceCharacters(pb.Type).ToLower() + "_");
                 }
 
                 empty = 0;
             }
 
-            senb.Append(cursb);
+            sfenBuilder.Append(rowBuilder);
             if (j != Board.Height - 1)
             {
-                senb.Append('/');
+                sfenBuilder.Append('/');
             }
 
         }
 
         // The side to move is b for sente and w for gote.
-        return senb + " " + (TurnSide ? "w " : "b ");
+        return sfenBuilder + " " + (TurnSide ? "w " : "b ");
     }
 
     private void StandartInit()
