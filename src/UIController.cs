@@ -142,18 +142,18 @@ public class UIController : MonoBehaviour {
     /// camera never rests beyond the limit; the stored pitch is clamped to the bound.
     /// </summary>
     private void CameraPitchUpdate(float step) {
-        Quaternion prewRot = CameraControl.Instance.transform.rotation;
+        Quaternion prevRot = CameraControl.Instance.transform.rotation;
         CameraControl.Instance.transform.Rotate ( new Vector3 ( step, 0, 0 ) );
         pitch += step;
 
         if (pitch < -45) {
             pitch = -45;
-            CameraControl.Instance.transform.rotation = prewRot;
+            CameraControl.Instance.transform.rotation = prevRot;
             return;
         }
         if (pitch > 0) {
             pitch = 0;
-            CameraControl.Instance.transform.rotation = prewRot;
+            CameraControl.Instance.transform.rotation = prevRot;
             return;
         }
     }
@@ -172,34 +172,34 @@ public class UIController : MonoBehaviour {
         }
         if (transform)
             v = board.transform.rotation * v;
-        Vector3 prewPos =  CameraControl.Instance.transform.position;
+        Vector3 prevPos =  CameraControl.Instance.transform.position;
         CameraControl.Instance.transform.position += v;
         Vector3 nextPos = CameraControl.Instance.transform.position;
 
         if (nextPos.x < -80) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
         if (nextPos.x > 80) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
 
         if (nextPos.y < 25) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
         if (nextPos.y > 150) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
 
         if (nextPos.z < -150) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
         if (nextPos.z > 150) {
-            CameraControl.Instance.transform.position = prewPos;
+            CameraControl.Instance.transform.position = prevPos;
             return;
         }
     }
