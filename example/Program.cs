@@ -13,7 +13,6 @@ using UnityEngine.UI;
 public static class Program
 {
     private const float FrameTime = 1f / 60;
-    private static readonly string[] Codes = "? L FL C S G K DE RC B BT KR PH SM VM R DH DK LN Q P GB".Split(' ');
     private static TileBehavior hovered;
 
     public static void Main(string[] args)
@@ -150,15 +149,15 @@ public static class Program
         var gameplay = controllerObject == null ? null : controllerObject.GetComponent<GameplayController>();
         if (gameplay != null && gameplay.Board != null)
         {
-            screen.AppendLine("     " + string.Concat(Enumerable.Range(1, 12).Select(x => x.ToString().PadRight(5))));
-            for (var y = 0; y < 12; y++)
+            screen.AppendLine("     " + string.Concat(Enumerable.Range(1, gameplay.Board.Width).Select(x => x.ToString().PadRight(5))));
+            for (var y = 0; y < gameplay.Board.Height; y++)
             {
                 screen.Append((y + 1).ToString().PadLeft(3) + "  ");
-                for (var x = 0; x < 12; x++)
+                for (var x = 0; x < gameplay.Board.Width; x++)
                 {
                     var tile = gameplay.GetTile(x, y);
                     var piece = tile.Piece;
-                    var cell = piece == null ? "." : (piece.Promoted ? "+" : "") + (piece.Side ? Codes[(int)piece.Type].ToLower() : Codes[(int)piece.Type]);
+                    var cell = piece == null ? "." : (piece.Promoted ? "+" : "") + (piece.Side ? gameplay.GetPieceCharacters(piece.Type).ToLower() : gameplay.GetPieceCharacters(piece.Type).ToUpper());
                     cell += tile.Marked ? "*" : tile.MarkedForJump ? "^" : tile.MarkedForLionMove ? "@" : "";
                     screen.Append(cell.PadRight(5));
                 }

@@ -932,7 +932,7 @@ public class GameplayController : MonoBehaviour
         UpdateCells();
     }
 
-    private string GetPieceCharacters(PieceType type)
+    public string GetPieceCharacters(PieceType type)
     {
         switch (type)
         {
